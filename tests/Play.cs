@@ -1,0 +1,67 @@
+// Plays the game through the console host as a player types commands, and reads the scene's objects.
+using System;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Play
+{
+	public static string Fight()
+	{
+		Player.Begin();
+		return Player.Run("click Start");
+	}
+
+	public static string Run(string command)
+	{
+		return Player.Run(command);
+	}
+
+	// Runs one frame at a time until done holds, for at most the given seconds; returns every screen printed.
+	public static string Until(Func<bool> done, float seconds)
+	{
+		StringBuilder screens = new StringBuilder();
+		for (int frame = 0; frame < seconds * 60 && !done(); frame++)
+			screens.Append(Run("wait 0"));
+		Assert.True(done(), "not reached within " + seconds + " s");
+		return screens.ToString();
+	}
+
+	public static Transform Body(string name)
+	{
+		return GameObject.Find(name).transform;
+	}
+
+	public static float X(string name)
+	{
+		return Body(name).position.x;
+	}
+
+	public static float Scale(string name)
+	{
+		return Body(name).localScale.x;
+	}
+
+	public static void SetScale(string name, float x)
+	{
+		Body(name).localScale = new Vector3(x, 1, 1);
+	}
+
+	public static string State(string name)
+	{
+		return Body(name).GetComponent<Animator>().state;
+	}
+
+	public static float Distance()
+	{
+		return X("enemy") - X("fighter");
+	}
+
+	// Holds the computer's choices, so that the test makes them: the enemy stands at x = 4.
+	public static void HoldEnemy()
+	{
+		Body("enemy").GetComponent<enemyControls>().isDelayOver = false;
+	}
+}
