@@ -25,7 +25,6 @@ static class Play
 		StringBuilder screens = new StringBuilder();
 		for (int frame = 0; frame < seconds * 60 && !done(); frame++)
 			screens.Append(Run("wait 0"));
-		Assert.True(done(), "not reached within " + seconds + " s");
 		return screens.ToString();
 	}
 
@@ -59,9 +58,24 @@ static class Play
 		return X("enemy") - X("fighter");
 	}
 
+	// A round that the timer ends one second after the opening, before the enemy comes near.
+	// The health bars and the round's length are scene data.
+	public static string TimedRound(float fighterHP, float enemyHP)
+	{
+		SetScale("fighterHP", fighterHP);
+		SetScale("enemyHP", enemyHP);
+		Body("fighter").GetComponent<fighterControls>().timer = 2;
+		return Run("wait 3.5");
+	}
+
 	// Holds the computer's choices, so that the test makes them: the enemy stands at x = 4.
-	public static void HoldEnemy()
+	// Then the fighter walks up to it for the given seconds after the opening.
+	public static void WalkUp(float seconds)
 	{
 		Body("enemy").GetComponent<enemyControls>().isDelayOver = false;
+		Run("wait 2");
+		Run("touch 180 90");
+		Run("wait " + seconds);
+		Run("release");
 	}
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
 		{
 			public IEnumerator steps;
 			public double wake;
-			public int frame;
 		}
 
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -27,7 +26,6 @@ namespace UnityEngine
 		static List<Routine> routines = new List<Routine>();
 		static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
 		static double time;
-		static int frameCount;
 
 		// The old scene's objects and coroutines go; the named scene is built.
 		public static void Load(string name)
@@ -42,7 +40,6 @@ namespace UnityEngine
 
 		public static void Frame(float seconds)
 		{
-			frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
 			time += Time.deltaTime;
 			GUI.drawn.Clear();
@@ -53,7 +50,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour behaviour in behaviours)
 				Call(behaviour, "Update");
 			foreach (Routine routine in routines.ToArray())
-				if (routine.frame < frameCount && time >= routine.wake)
+				if (time >= routine.wake)
 					Resume(routine);
 			foreach (Animator animator in Components<Animator>())
 				animator.Update();
@@ -84,7 +81,6 @@ namespace UnityEngine
 			}
 			WaitForSeconds wait = routine.steps.Current as WaitForSeconds;
 			routine.wake = time + (wait == null ? 0 : wait.seconds);
-			routine.frame = frameCount;
 			routines.Add(routine);
 		}
 
