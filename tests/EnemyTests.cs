@@ -11,7 +11,7 @@ public class EnemyTests
 		Play.Until(() => Play.Distance() <= 3, 12);
 		Assert.InRange(Play.Distance(), 2.95f, 3);
 		Assert.Equal(-4, Play.X("fighter"));
-		string screen = Play.Run("wait 15");
+		string screen = Play.Until(() => Play.Scale("fighterHP") < 1, 15);
 		Assert.True(Play.Scale("fighterHP") < 1);
 		Assert.Matches("sound (punch|kick)\n", screen);
 	}
