@@ -1,5 +1,6 @@
 // Plays the game through the console host as a player types commands, and reads the scene's objects.
 using System;
+using System.Globalization;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -75,7 +76,7 @@ static class Play
 		Body("enemy").GetComponent<enemyControls>().isDelayOver = false;
 		Run("wait 2");
 		Run("touch 180 90");
-		Run("wait " + seconds);
+		Run("wait " + seconds.ToString(CultureInfo.InvariantCulture));
 		Run("release");
 	}
 }
