@@ -66,7 +66,7 @@ public static class Player
 		foreach (Drawn drawn in GUI.drawn)
 			if (drawn.kind == "button" && drawn.text == label)
 			{
-				GUI.click = new Vector2(drawn.position.center.x, drawn.position.center.y);
+				GUI.click = drawn.position.center;
 				Frames(1);
 				GUI.click = null;
 				return Show(0);

@@ -127,8 +127,11 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject o in PlayerLoop.objects)
-					if (o.transform.GetComponent<Camera>() != null)
-						return o.transform.GetComponent<Camera>();
+				{
+					Camera found = o.transform.GetComponent<Camera>();
+					if (found != null)
+						return found;
+				}
 				return null;
 			}
 		}
