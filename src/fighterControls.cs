@@ -53,7 +53,7 @@ public class fighterControls : MonoBehaviour
 		screenTopPoint = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y;
 		
 		punchButtonPos = new Rect(Screen.width - Screen.width/5, Screen.height - Screen.height/1.2f, Screen.width/5, Screen.height/5);
-		kickButtonPos = new Rect(Screen.width - Screen.width/5, Screen.height - Screen.height/1.57f, Screen.width/5, Screen.height/5);
+		kickButtonPos = new Rect(Screen.width - Screen.width/5, Screen.height - Screen.height/1.58f, Screen.width/5, Screen.height/5);
 		timerPos = new Rect(Screen.width/2 - Screen.width/8, Screen.height/30, Screen.width/4, Screen.height/4);
 		winnerPos = new Rect(Screen.width/2 - Screen.width/8, Screen.height/2 - Screen.height/8, Screen.width/4, Screen.height/4);
 		resumeButtonPos = new Rect(Screen.width/1.8f - Screen.width/6*2, Screen.height/2 - Screen.height/6*2.1f, Screen.width/4, Screen.height/4.5f);

@@ -31,6 +31,7 @@ public class AttackTests
 		Assert.Equal(0.92f, Play.Scale("enemyHP"), 4);
 		Assert.Equal(0.92f, Play.Scale("enemybackDummyHP"), 4);
 		Assert.Equal(4.4f, Play.X("enemy"), 4);
+		Assert.Contains("sound kick\n", Play.ClickTop("kickButton"));
 	}
 
 	[Fact]

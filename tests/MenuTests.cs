@@ -26,6 +26,8 @@ public class MenuTests
 		string screen = Player.Run("click Controls");
 		Assert.StartsWith("scene controls\nlabel \n-Press right arrow key to move right.\n", screen);
 		Assert.Contains("sound punch\n", screen);
+		Player.Begin();
+		Assert.StartsWith("scene controls\n", Play.ClickTop("Controls"));
 	}
 
 	[Fact]

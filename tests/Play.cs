@@ -20,6 +20,16 @@ static class Play
 		return Player.Run(command);
 	}
 
+	// Clicks a button at the middle of its top edge, as the host's click does at its centre.
+	public static string ClickTop(string label)
+	{
+		Rect button = GUI.drawn.Find(drawn => drawn.kind == "button" && drawn.text == label).position;
+		GUI.click = new Vector2(button.center.x, button.y);
+		PlayerLoop.Frame(1 / 60f);
+		GUI.click = null;
+		return Run("wait 0");
+	}
+
 	// Runs one frame at a time until done holds, for at most the given seconds; returns every screen printed.
 	public static string Until(Func<bool> done, float seconds)
 	{

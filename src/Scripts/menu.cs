@@ -13,8 +13,8 @@ public class menu : MonoBehaviour
 	
 	public void  Start (){
 		
-		startButtonPos = new Rect(Screen.width/2 - Screen.width /6, Screen.height / 20 + Screen.height / 10, Screen.width / 3, Screen.height / 3);
-		ctrlButtonPos = new Rect(Screen.width/2 - Screen.width /6, Screen.height / 20 + Screen.height / 10 * 3, Screen.width / 3, Screen.height / 3);
+		startButtonPos = new Rect(Screen.width/2 - Screen.width /6, Screen.height / 20 + Screen.height / 10, Screen.width / 3, Screen.height / 5);
+		ctrlButtonPos = new Rect(Screen.width/2 - Screen.width /6, Screen.height / 20 + Screen.height / 10 * 3, Screen.width / 3, Screen.height / 5);
 		logoPos = new Rect(Screen.width/2 - Screen.width /6, Screen.height / 20 + Screen.height / 10 * 7.3f, Screen.width / 3, Screen.height / 3);
 		
 	}

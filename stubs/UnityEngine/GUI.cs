@@ -1,5 +1,5 @@
 // Stand-in for the part of Unity's engine that the game calls: the immediate-mode GUI.
-// Each call records what it drew in this frame; a Button returns true when this frame's click lies inside it.
+// Each call records what it drew in this frame; the first Button drawn that holds this frame's click takes it and returns true.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -20,7 +20,10 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text)
 		{
 			Draw("button", text, position);
-			return click.HasValue && position.Contains(click.Value);
+			if (!click.HasValue || !position.Contains(click.Value))
+				return false;
+			click = null;
+			return true;
 		}
 
 		public static bool Button(Rect position, Texture image)
