@@ -96,52 +96,44 @@ public class fighterControls : MonoBehaviour
 		
 		if(fighterWins == 1)
 		{
-			int _pos = -2;
 			var tmpVec = GameObject.Find("tick1").transform.position;
-			tmpVec.x = _pos;
+			tmpVec.x = -2;
 			GameObject.Find("tick1").transform.position = tmpVec;
 			
-			float pos = 4.6f;
 			tmpVec = GameObject.Find("tick1").transform.position;
-			tmpVec.y = pos;
+			tmpVec.y = 4.6f;
 			GameObject.Find("tick1").transform.position = tmpVec;
 			
 		}
 		if(fighterWins == 2)
 		{
-			float pos = -2.6f;
 			var tmpVec = GameObject.Find("tick2").transform.position;
-			tmpVec.x = pos;
+			tmpVec.x = -2.6f;
 			GameObject.Find("tick2").transform.position = tmpVec;
 			
-			pos = 4.6f;
 			tmpVec = GameObject.Find("tick2").transform.position;
-			tmpVec.y = pos;
+			tmpVec.y = 4.6f;
 			GameObject.Find("tick2").transform.position = tmpVec;
 		}
 		
 		if(enemyWins == 1)
 		{
-			int pos = 2;
 			var tmpVec = GameObject.Find("tick3").transform.position;
-			tmpVec.x = pos;
+			tmpVec.x = 2;
 			GameObject.Find("tick3").transform.position = tmpVec;
 			
-			float pos1 = 4.6f;
 			tmpVec = GameObject.Find("tick3").transform.position;
-			tmpVec.y = pos1;
+			tmpVec.y = 4.6f;
 			GameObject.Find("tick3").transform.position = tmpVec;
 		}
 		if(enemyWins == 2)
 		{
-			float pos = 2.6f;
 			var tmpVec = GameObject.Find("tick4").transform.position;
-			tmpVec.x = pos;
+			tmpVec.x = 2.6f;
 			GameObject.Find("tick4").transform.position = tmpVec;
 			
-			float tmp = 4.6f;
 			tmpVec = GameObject.Find("tick4").transform.position;
-			tmpVec.y = tmp;
+			tmpVec.y = 4.6f;
 			GameObject.Find("tick4").transform.position = tmpVec;
 		}
 		
@@ -227,15 +219,13 @@ public class fighterControls : MonoBehaviour
 			if(transform.position.x <= screenLeftPoint + transform.renderer.bounds.size.x/4)
 			{	
 				var tmpVec = transform.position;
-				float pos = screenLeftPoint + transform.renderer.bounds.size.x/4;
-				tmpVec.x = pos;
+				tmpVec.x = screenLeftPoint + transform.renderer.bounds.size.x/4;
 				transform.position = tmpVec;
 			}	
 			if(transform.position.x >= screenRightPoint - transform.renderer.bounds.size.x/4)
 			{	
-				float pos = screenRightPoint - transform.renderer.bounds.size.x/4;
 				var tmpVec = transform.position;
-				tmpVec.x = pos;
+				tmpVec.x = screenRightPoint - transform.renderer.bounds.size.x/4;
 				transform.position = tmpVec;
 			}	
 			if(enemy.transform.position.x - transform.position.x <= 2)
@@ -418,13 +408,11 @@ public class fighterControls : MonoBehaviour
 							StartCoroutine(SittingHitReaction(0.1f));
 							
 							var tmpVec = enemyHP.transform.localScale;
-							var tmpPos = enemyHP.transform.localScale.x - punchDmg;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.localScale.x - punchDmg;
 							enemyHP.transform.localScale = tmpVec;
 							
 							tmpVec = enemyHP.transform.position;
-							tmpPos = enemyHP.transform.position.x + 0.075f;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.position.x + 0.075f;
 							enemyHP.transform.position = tmpVec;
 							
 							StartCoroutine(DealPunchDmg2(0.4f));
@@ -436,13 +424,11 @@ public class fighterControls : MonoBehaviour
 							StartCoroutine(LowHitReaction(0.1f));
 							
 							var tmpVec = enemyHP.transform.localScale;
-							var tmpPos = enemyHP.transform.localScale.x - punchDmg;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.localScale.x - punchDmg;
 							enemyHP.transform.localScale = tmpVec;
 							
 							tmpVec = enemyHP.transform.position;
-							tmpPos = enemyHP.transform.position.x + 0.075f;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.position.x + 0.075f;
 							enemyHP.transform.position = tmpVec;
 							
 							StartCoroutine(DealPunchDmg2(0.4f));
@@ -473,13 +459,11 @@ public class fighterControls : MonoBehaviour
 							StartCoroutine(SittingHitReaction(0.2f));
 							
 							var tmpVec = enemyHP.transform.localScale;
-							var tmpPos = enemyHP.transform.localScale.x - kickDmg;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.localScale.x - kickDmg;
 							enemyHP.transform.localScale = tmpVec;
 							
 							tmpVec = enemyHP.transform.position;
-							tmpPos = enemyHP.transform.position.x + 0.125f;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.position.x + 0.125f;
 							enemyHP.transform.position = tmpVec;
 							
 							StartCoroutine(DealKickDmg2(0.4f));
@@ -491,13 +475,11 @@ public class fighterControls : MonoBehaviour
 							StartCoroutine(LowHitReaction(0.3f));
 							
 							var tmpVec = enemyHP.transform.localScale;
-							var tmpPos = enemyHP.transform.localScale.x - kickDmg;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.localScale.x - kickDmg;
 							enemyHP.transform.localScale = tmpVec;
 							
 							tmpVec = enemyHP.transform.position;
-							tmpPos = enemyHP.transform.position.x + 0.125f;
-							tmpVec.x = tmpPos;
+							tmpVec.x = enemyHP.transform.position.x + 0.125f;
 							enemyHP.transform.position = tmpVec;
 							
 							StartCoroutine(DealKickDmg2(0.4f));
@@ -654,9 +636,8 @@ public class fighterControls : MonoBehaviour
 			skin.box.fontSize = Screen.width/20;
 			skin.button.fontSize = Screen.width/20;
 			
-			int pos = -1;
 			var tmpVec = GameObject.Find("flag").transform.position;
-			tmpVec.x = pos;
+			tmpVec.x = -1;
 			GameObject.Find("flag").transform.position = tmpVec;
 			
 			if(fighterWins == enemyWins && fighterWins == 2)
@@ -724,8 +705,7 @@ public class fighterControls : MonoBehaviour
 		{
 			enemyAnim.SetBool("isHit", true);
 			var tmpVec = enemy.transform.position;
-			float pos = enemy.transform.position.x + 0.2f;
-			tmpVec.x = pos;
+			tmpVec.x = enemy.transform.position.x + 0.2f;
 			enemy.transform.position = tmpVec;
 			yield return new WaitForSeconds(0.1f);
 		}		
@@ -739,8 +719,7 @@ public class fighterControls : MonoBehaviour
 		{
 			enemyAnim.SetBool("isLowHit", true);
 			var tmpVec = enemy.transform.position;
-			float pos = enemy.transform.position.x + 0.2f;
-			tmpVec.x = pos;
+			tmpVec.x = enemy.transform.position.x + 0.2f;
 			enemy.transform.position = tmpVec;		
 		}		
 	}
@@ -752,8 +731,7 @@ public class fighterControls : MonoBehaviour
 			yield return new WaitForSeconds(time);
 				enemyAnim.SetBool("isSittingHit", true);
 				var tmpVec = enemy.transform.position;
-				float pos = enemy.transform.position.x + 0.2f;
-				tmpVec.x = pos;
+				tmpVec.x = enemy.transform.position.x + 0.2f;
 				enemy.transform.position = tmpVec;
 		}	
 	}
@@ -810,13 +788,11 @@ public class fighterControls : MonoBehaviour
 		yield return new WaitForSeconds(time);
 			
 			var tmpVec = enemyHP.transform.localScale;
-			var tmpPos = enemyHP.transform.localScale.x - punchDmg;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemyHP.transform.localScale.x - punchDmg;
 			enemyHP.transform.localScale = tmpVec;
 			
 			tmpVec = enemyHP.transform.position;
-			tmpPos = enemyHP.transform.position.x + 0.075f;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemyHP.transform.position.x + 0.075f;
 			enemyHP.transform.position = tmpVec;
 			
 		StartCoroutine(DealPunchDmg2(0.4f));
@@ -826,13 +802,11 @@ public class fighterControls : MonoBehaviour
 		yield return new WaitForSeconds(time);
 			
 			var tmpVec = enemybackDummyHP.transform.localScale;
-			var tmpPos = enemybackDummyHP.transform.localScale.x - punchDmg;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemybackDummyHP.transform.localScale.x - punchDmg;
 			enemybackDummyHP.transform.localScale = tmpVec;
 			
 			tmpVec = enemybackDummyHP.transform.position;
-			tmpPos = enemybackDummyHP.transform.position.x + 0.075f;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemybackDummyHP.transform.position.x + 0.075f;
 			enemybackDummyHP.transform.position = tmpVec;
 	}
 	
@@ -841,13 +815,11 @@ public class fighterControls : MonoBehaviour
 		yield return new WaitForSeconds(time);
 			
 			var tmpVec = enemyHP.transform.localScale;
-			var tmpPos = enemyHP.transform.localScale.x - kickDmg;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemyHP.transform.localScale.x - kickDmg;
 			enemyHP.transform.localScale = tmpVec;
 			
 			tmpVec = enemyHP.transform.position;
-			tmpPos = enemyHP.transform.position.x + 0.125f;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemyHP.transform.position.x + 0.125f;
 			enemyHP.transform.position = tmpVec;
 		StartCoroutine(DealKickDmg2(0.4f));
 	}
@@ -857,13 +829,11 @@ public class fighterControls : MonoBehaviour
 			yield return new WaitForSeconds(time);
 		
 			var tmpVec = enemybackDummyHP.transform.localScale;
-			var tmpPos = enemybackDummyHP.transform.localScale.x - kickDmg;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemybackDummyHP.transform.localScale.x - kickDmg;
 			enemybackDummyHP.transform.localScale = tmpVec;
 			
 			tmpVec = enemybackDummyHP.transform.position;
-			tmpPos = enemybackDummyHP.transform.position.x + 0.125f;
-			tmpVec.x = tmpPos;
+			tmpVec.x = enemybackDummyHP.transform.position.x + 0.125f;
 			enemybackDummyHP.transform.position = tmpVec;
 	}
 	
