@@ -4,7 +4,7 @@ using UnityEngine;
 public class controls : MonoBehaviour {
 
 	public GUISkin skin;
-	private string ar = "\n-Press right arrow key to move right.\n" +
+	private string instructions = "\n-Press right arrow key to move right.\n" +
 						"-Press left arrow key to move left.\n" +
 						"-Press down arrow key to sit. Press up arrow key to stand.\n" +
 						"-Press up arrow key while standing to jump.\n" +
@@ -24,6 +24,6 @@ public class controls : MonoBehaviour {
 	
 	public virtual void OnGUI() {
 		GUI.skin = skin;
-		GUI.Label(new Rect(0, 0, Screen.width, Screen.height), ar);
+		GUI.Label(new Rect(0, 0, Screen.width, Screen.height), instructions);
 	}
 }
