@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Player
 {
-	const float frame = 1 / 60f;
+	public const float frame = 1 / 60f;
 
 	public static void Main()
 	{

@@ -53,7 +53,7 @@ public class FightTests
 		Play.Run("touch 30 90");
 		Play.Run("wait 3");
 		float edge = -25 / 3f + 0.5f;
-		Assert.InRange(Play.X("fighter"), edge - 2 / 60f, edge);
+		Assert.InRange(Play.X("fighter"), edge - 2 * Player.frame, edge);
 		Play.Run("touch 180 90");
 		float closest = 10;
 		for (int step = 0; step < 60; step++)
@@ -61,6 +61,6 @@ public class FightTests
 			Play.Run("wait 0.1");
 			closest = Math.Min(closest, Play.Distance());
 		}
-		Assert.InRange(closest, 2 - 2 / 60f, 2.05f);
+		Assert.InRange(closest, 2 - 2 * Player.frame, 2.05f);
 	}
 }

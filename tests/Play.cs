@@ -25,7 +25,7 @@ static class Play
 	{
 		Rect button = GUI.drawn.Find(drawn => drawn.kind == "button" && drawn.text == label).position;
 		GUI.click = new Vector2(button.center.x, button.y);
-		PlayerLoop.Frame(1 / 60f);
+		PlayerLoop.Frame(Player.frame);
 		GUI.click = null;
 		return Run("wait 0");
 	}
