@@ -65,13 +65,17 @@ public static class Player
 	{
 		foreach (Drawn drawn in GUI.drawn)
 			if (drawn.kind == "button" && drawn.text == label)
-			{
-				GUI.click = drawn.position.center;
-				Frames(1);
-				GUI.click = null;
-				return Show(0);
-			}
+				return Press(drawn.position.center);
 		return "no button " + label + "\n";
+	}
+
+	// Clicks at a screen point for one frame, then prints the screen.
+	public static string Press(Vector2 at)
+	{
+		GUI.click = at;
+		Frames(1);
+		GUI.click = null;
+		return Show(0);
 	}
 
 	static bool Number(string text, out float value)

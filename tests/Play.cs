@@ -24,10 +24,7 @@ static class Play
 	public static string ClickTop(string label)
 	{
 		Rect button = GUI.drawn.Find(drawn => drawn.kind == "button" && drawn.text == label).position;
-		GUI.click = new Vector2(button.center.x, button.y);
-		PlayerLoop.Frame(Player.frame);
-		GUI.click = null;
-		return Run("wait 0");
+		return Player.Press(new Vector2(button.center.x, button.y));
 	}
 
 	// Runs one frame at a time until done holds, for at most the given seconds; returns every screen printed.
